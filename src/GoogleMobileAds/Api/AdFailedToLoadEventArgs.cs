@@ -1,0 +1,13 @@
+/*
+ * Carries the error message for an ad that failed to load.
+ */
+using System;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+        // Gets the description of error that occured.
+        public string Message { get; set; }
+    }
+}
