@@ -80,6 +80,7 @@ public class PropGhostGirlRun : MonoBehaviour {
 				transform.position = transform.position + toVector.normalized * step;
 			}
 			if ((toPosition - transform.position).sqrMagnitude <= gcObj.turnPoint[toPointIndex].ghostRunLength) {
+				transform.position = toPosition;
 				pointIndex = toPointIndex;
 				ghostArrive(pointIndex);
 			}

@@ -1,0 +1,13 @@
+// Starts the game as the engine would: loads scene0, then plays the commands read from standard
+// input (see Commands) until the input ends or the game quits.
+using System;
+using UnityEngine;
+
+Levels.Register();
+EngineHost.LoadLevel("scene0");
+EngineHost.Frame();
+string line;
+while (!EngineHost.quit && (line = Console.ReadLine()) != null)
+{
+	Commands.Run(line);
+}
