@@ -94,6 +94,17 @@ public sealed class Game : IDisposable
 		return Play(string.Format(System.Globalization.CultureInfo.InvariantCulture, "walk {0} 0 {1}", p.x, p.z - 2f), "tap 640 360", "wait 0.1");
 	}
 
+	// What a call made outside a command printed.
+	public static string Printing(Action act)
+	{
+		TextWriter before = EngineHost.Output;
+		StringWriter seen = new StringWriter();
+		EngineHost.Output = seen;
+		try { act(); }
+		finally { EngineHost.Output = before; }
+		return seen.ToString();
+	}
+
 	// Taps every item spot.
 	public void CollectAll()
 	{

@@ -325,7 +325,7 @@ public class JobTests
 		using (Game g = new Game())
 		{
 			TextAdvice advice = Game.Get<TextAdvice>("TextAdvice");
-			Assert.Contains("text TextAdviceLine: hello", g.Play("walk 0 0 0") + Later(() => advice.textAdv("hello", 1f)));
+			Assert.Contains("text TextAdviceLine: hello", g.Play("walk 0 0 0") + Game.Printing(() => advice.textAdv("hello", 1f)));
 			Assert.True(advice.animation.IsPlaying("Text_FadeIn"));
 			g.Play("wait 1.1");
 			Assert.True(advice.animation.IsPlaying("Text_FadeOut"));
@@ -346,10 +346,10 @@ public class JobTests
 		using (Game g = new Game())
 		{
 			AdMobController ads = Game.Get<AdMobController>("AdMobController");
-			Assert.Contains("interstitial shown", Later(ads.ShowInterstitial));
-			Assert.DoesNotContain("interstitial shown", Later(ads.ShowInterstitial));
+			Assert.Contains("interstitial shown", Game.Printing(ads.ShowInterstitial));
+			Assert.DoesNotContain("interstitial shown", Game.Printing(ads.ShowInterstitial));
 			ads.RequestInterstitial();
-			Assert.Contains("interstitial shown", Later(ads.ShowInterstitial));
+			Assert.Contains("interstitial shown", Game.Printing(ads.ShowInterstitial));
 		}
 	}
 
@@ -416,16 +416,5 @@ public class JobTests
 			Assert.Null(words.wordLine(16));
 			Assert.Null(words.wordLine(19));
 		}
-	}
-
-	// What a call made outside a command printed.
-	static string Later(Action act)
-	{
-		System.IO.TextWriter before = EngineHost.Output;
-		System.IO.StringWriter seen = new System.IO.StringWriter();
-		EngineHost.Output = seen;
-		try { act(); }
-		finally { EngineHost.Output = before; }
-		return seen.ToString();
 	}
 }
