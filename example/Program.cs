@@ -9,5 +9,7 @@ EngineHost.Frame();
 string line;
 while (!EngineHost.quit && (line = Console.ReadLine()) != null)
 {
-	Commands.Run(line);
+	// As in the engine, a script's error is reported and the game goes on.
+	try { Commands.Run(line); }
+	catch (Exception e) { Console.WriteLine("error: " + e.Message); }
 }

@@ -189,6 +189,8 @@ public class JobTests
 		{
 			Assert.Contains("text TextAdviceLine: Touch that paper.", g.Step("evp_opentext"));
 			Assert.True(g.gc.eventPoint[g.Event("evp_opentext")].done);
+			Assert.Contains("text TextAdviceLine: This is FREE Version.", g.Step("evp_trial"));
+			Assert.Equal(90, g.ghost.ghostStatus);
 		}
 	}
 

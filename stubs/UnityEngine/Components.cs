@@ -32,7 +32,7 @@ namespace UnityEngine
 				return s;
 			}
 		}
-		public bool Play(string name) { AnimationState s = this[name]; playing = name; return true; }
+		public bool Play(string name) { states.TryAdd(name, new AnimationState()); playing = name; return true; }
 		public void CrossFade(string name) { Play(name); }
 		public void Stop()
 		{
@@ -124,7 +124,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public float distance { get; internal set; }
 	}
 
 	public static class Physics
@@ -156,7 +155,6 @@ namespace UnityEngine
 				{
 					best = near;
 					hitInfo.collider = box;
-					hitInfo.distance = near;
 				}
 			}
 			return hitInfo.collider != null;
