@@ -19,10 +19,10 @@ public class RuleTests
 			int look = g.Event("evp_lookphoto");
 			g.Step("evp_lookphoto", 0f);
 			Assert.False(g.gc.eventPoint[look].done);
-			g.gc.eventPoint[look].angleEventPoint = new Vector3(0f, 350f, 0f);
+			g.gc.eventPoint[look].angleEventPoint = new Vector3(0f, 10f, 0f);
 			g.Step("evp_lookphoto", 300f);
 			Assert.False(g.gc.eventPoint[look].done);
-			g.Step("evp_lookphoto", 10f);
+			g.Step("evp_lookphoto", 350f);
 			Assert.True(g.gc.eventPoint[look].done);
 		}
 	}
@@ -129,11 +129,11 @@ public class RuleTests
 		{
 			Vector3 p = Game.At("prefab_School_Window_DNO");
 			string left = string.Format("walk {0} 0 {1}", p.x + 1f, p.z - 2f), right = string.Format("walk {0} 0 {1}", p.x - 1f, p.z - 2f);
-			Assert.DoesNotContain("windowGatagata", g.Play(left, "tap 319 360"));
+			Assert.DoesNotContain("windowGatagata", g.Play(left, "tap 319 360", "wait 0.1"));
 			Assert.Contains("windowGatagata", g.Play("tap 320 360", "wait 1"));
-			Assert.DoesNotContain("windowGatagata", g.Play(right, "tap 961 360"));
+			Assert.DoesNotContain("windowGatagata", g.Play(right, "tap 961 360", "wait 0.1"));
 			Assert.Contains("windowGatagata", g.Play("tap 960 360", "wait 1"));
-			Assert.DoesNotContain("windowGatagata", g.Play(string.Format("walk {0} 0 {1}", p.x, p.z - 4f), "tap 640 360"));
+			Assert.DoesNotContain("windowGatagata", g.Play(string.Format("walk {0} 0 {1}", p.x, p.z - 4f), "tap 640 360", "wait 0.1"));
 		}
 	}
 
