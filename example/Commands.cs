@@ -64,7 +64,7 @@ public static class Commands
 			EngineHost.Output.WriteLine("no such object");
 			return;
 		}
-		EngineHost.Output.WriteLine(go.name + " at " + go.transform.position + " rotation " + go.transform.eulerAngles);
+		EngineHost.Output.WriteLine(go.name + " at " + go.transform.position + " rotation " + go.transform.eulerAngles + " scale " + go.transform.localScale);
 		foreach (Component c in EngineHost.ComponentsOf(go))
 		{
 			if (!(c is MonoBehaviour)) continue;
