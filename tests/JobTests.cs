@@ -165,8 +165,8 @@ public class JobTests
 		using (Game g = new Game())
 		{
 			PropCat cat = g.gc.catObj;
-			g.Step("evp_cat_a");
 			UnityEngine.Random.seed = 3;
+			g.Step("evp_cat_a");
 			Game.WaitFor(cat, CAT_STATUS.CAT_STAY_TURN_180);
 			Assert.Contains("text TextAdviceLine: That Cat shows the direction of the item.", g.Tap("prefab_Cat"));
 			Assert.Equal((int)CAT_STATUS.CAT_TOUCH_WAIT, cat.stateCat);
@@ -199,24 +199,24 @@ public class JobTests
 	{
 		using (Game g = new Game())
 		{
-			MeshGhostGirlRun mesh = GameObject.Find("GhostGirlRun").GetComponent<MeshGhostGirlRun>();
+			GameObject run = GameObject.Find("GhostGirlRun");
 			g.Step("resp_beforesouko");
-			g.Step("evp_ghost_second");
-			Assert.StartsWith("ghost_thirdmeet", g.ghost.ghostAppearPointName);
-			g.ghost.ghostAppearPointName = "ghost_secondmeet";
-			g.ghost.ghostStatus = -1;
-			g.Play("wait 0.1");
-			Assert.Equal("meshGhostSit", GameObject.Find("GhostGirlRun").GetComponent<MeshFilter>().mesh.name);
-			Assert.Equal(1.2f, Game.At("GhostGirlRun").x > 0 ? GameObject.Find("GhostGirlRun").transform.localScale.x : 0f, 3);
-			g.Play("wait 3");
-			Assert.Equal(new Vector3(146f, 0f, 8f), Game.At("GhostGirlRun"));
-			Assert.Equal("meshGhostScal", GameObject.Find("GhostGirlRun").GetComponent<MeshFilter>().mesh.name);
-			Assert.True(GameObject.Find("GhostGirlRun").animation.IsPlaying("Ghost_Alpha_Flash_2"));
+			g.Step("evp_teacherstandfall");
+			Assert.Equal("ghost_secondmeet", g.ghost.ghostAppearPointName);
+			Assert.Equal(new Vector3(140f, 0f, 8f), run.transform.position);
+			Assert.Equal("meshGhostSit", run.GetComponent<MeshFilter>().mesh.name);
+			Assert.Equal(1.2f, run.transform.localScale.x, 3);
+			Assert.True(run.animation.IsPlaying("Ghost_Alpha_Flash_1"));
+			g.Play("wait 3.1");
+			Assert.Equal(new Vector3(146f, 0f, 8f), run.transform.position);
+			Assert.Equal("meshGhostScal", run.GetComponent<MeshFilter>().mesh.name);
+			Assert.Equal(0.8f, run.transform.localScale.x, 3);
+			Assert.True(run.animation.IsPlaying("Ghost_Alpha_Flash_2"));
 			g.Play("walk 146 0 8.5", "wait 1.6");
 			Assert.Equal(92, g.ghost.ghostStatus);
 			g.Play("wait 4.5");
 			Assert.Equal(new Vector3(200f, 0.5f, 0f), Game.At("Player"));
-			Assert.Equal(new Vector3(0f, 0f, 200f), Game.At("GhostGirlRun"));
+			Assert.Equal(new Vector3(0f, 0f, 200f), run.transform.position);
 		}
 	}
 
@@ -226,8 +226,8 @@ public class JobTests
 		using (Game g = new Game())
 		{
 			PropCat cat = g.gc.catObj;
-			g.Step("evp_cat_a");
 			UnityEngine.Random.seed = 1;
+			g.Step("evp_cat_a");
 			Game.WaitFor(cat, CAT_STATUS.CAT_GO_STRAIGHT_TURN_180);
 			Assert.InRange(cat.transform.position.x, 9f, 10f);
 			g.Tap("prefab_School_Door");
