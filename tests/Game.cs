@@ -1,7 +1,6 @@
 // Plays the example's levels as a player would: the commands of the start, the output they print.
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -50,25 +49,10 @@ public sealed class Game : IDisposable
 
 	public static Vector3 At(string name) { return GameObject.Find(name).transform.position; }
 
-	// A private field or method of a script, as the level holds it.
+	// A private field of a script, as the level holds it.
 	public static object Field(object o, string name)
 	{
-		return Member(o.GetType(), name).GetValue(o);
-	}
-
-	public static void SetField(object o, string name, object value)
-	{
-		Member(o.GetType(), name).SetValue(o, value);
-	}
-
-	static FieldInfo Member(Type type, string name)
-	{
-		for (Type t = type; t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null) return f;
-		}
-		throw new MissingFieldException(type.Name, name);
+		return Levels.Field(o.GetType(), name).GetValue(o);
 	}
 
 	// Stands in an event point's box (x = 10 * index) and waits for the check that runs every fifth frame.
