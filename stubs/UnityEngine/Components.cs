@@ -1,7 +1,7 @@
 // Stand-in for Unity's engine components (Animation, AudioSource, Rigidbody, colliders, Camera,
 // Renderer, MeshFilter, Canvas, GUITexture) and their small types. Art is blank: clips are one
 // second long, meshes, sprites and sounds are names only. Started sounds and shown or hidden
-// canvases are printed by EngineHost, the stand-in's renderer.
+// canvases and GUI textures are printed by EngineHost, the stand-in's renderer.
 using System;
 using System.Collections.Generic;
 
@@ -208,18 +208,22 @@ namespace UnityEngine
 		public Mesh mesh;
 	}
 
-	public class GUITexture : Behaviour { }
-
-	public class Canvas : Behaviour
+	// What the screen draws, canvases and GUI textures: a change of enabled is printed with the
+	// kind and the object's name.
+	public class ScreenBehaviour : Behaviour
 	{
 		public override bool enabled
 		{
 			get { return base.enabled; }
 			set
 			{
-				if (value != base.enabled) EngineHost.Print("canvas " + name + (value ? " shown" : " hidden"));
+				if (value != base.enabled) EngineHost.Print(GetType().Name.ToLowerInvariant() + " " + name + (value ? " shown" : " hidden"));
 				base.enabled = value;
 			}
 		}
 	}
+
+	public class GUITexture : ScreenBehaviour { }
+
+	public class Canvas : ScreenBehaviour { }
 }
