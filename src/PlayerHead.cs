@@ -1,8 +1,8 @@
 /*
  * Lowers a camera while this trigger overlaps one of a fixed list of low room prefabs, and raises
  * it again afterwards. headHeight counts the drop still allowed and starts at headDownHeight. Each
- * OnTriggerStay call steps the camera down by headDownSpeed, and Update steps it back up when no
- * such call has set headLowNow since the previous Update.
+ * OnTriggerStay call steps the camera down by headDownSpeed, and FixedUpdate steps it back up when
+ * no such call has set headLowNow since the previous physics step.
  */
 using UnityEngine;
 
@@ -27,8 +27,8 @@ public class PlayerHead : MonoBehaviour
 			headLowNow = false;
         }
     
-        // Update is called once per frame
-        void Update () {
+        // FixedUpdate is called once per physics step, before its OnTriggerStay calls
+        void FixedUpdate () {
 			if (!headLowNow && (headHeight < headDownHeight)) {
 				headHeight = headHeight + headDownSpeed;
                 camObj.transform.localPosition = camObj.transform.localPosition + headDown;

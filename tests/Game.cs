@@ -20,6 +20,7 @@ public sealed class Game : IDisposable
 		EngineHost.Output = output;
 		EngineHost.quit = false;
 		Time.timeScale = 1f;
+		EngineHost.frameTime = 1f / 30f;
 		EngineHost.LoadLevel(level);
 		EngineHost.Frame();
 	}

@@ -250,6 +250,13 @@ public class JobTests
 			Assert.Equal(1.3f, lowered, 3);
 			g.Play("wait 1");
 			Assert.Equal(0.9f, GameObject.Find("Main Camera").transform.localPosition.y, 3);
+			// Frames twice as often as physics steps: the camera holds still between them.
+			EngineHost.frameTime = 1f / 60f;
+			for (int i = 0; i < 4; i++)
+			{
+				g.Play("wait 0.01");
+				Assert.Equal(0.9f, GameObject.Find("Main Camera").transform.localPosition.y, 3);
+			}
 			g.Play("walk 0 0 80", "wait 1");
 			Assert.Equal(1.5f, GameObject.Find("Main Camera").transform.localPosition.y, 3);
 		}
