@@ -145,8 +145,8 @@ public class SchoolToiletDoor : MonoBehaviour {
 	
 		// ドアを開ける
 		switch (windowStatus) {
-		// Resets position, not rotation; the closing paths rely on index 0 already giving a zero
-		// angle.
+		// Resets position, not rotation; the closing paths rely on index 0 already giving the
+		// placed rotation.
 		case -1 :
 			transform.position = keepPosition;
 			windowStatus = 0;
@@ -244,10 +244,10 @@ public class SchoolToiletDoor : MonoBehaviour {
 
 		switch (offsetDirection) {
 		case 9: // Yプラスで開く
-			returnRotation = Quaternion.Euler(0f, openOffset[offsetIndex], 0f);
+			returnRotation = baseRotation * Quaternion.Euler(0f, openOffset[offsetIndex], 0f);
 			break;
 		case 11: // Yマイナスで開く
-			returnRotation = Quaternion.Euler(0f, -openOffset[offsetIndex], 0f);
+			returnRotation = baseRotation * Quaternion.Euler(0f, -openOffset[offsetIndex], 0f);
 			break;
 		default :
 			break;

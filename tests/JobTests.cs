@@ -89,10 +89,10 @@ public class JobTests
 		{
 			g.Tap("prefab_School_ToiletDoor");
 			g.Play("wait 1");
-			Assert.Equal(75f, GameObject.Find("prefab_School_ToiletDoor").transform.eulerAngles.y, 2);
+			Assert.Equal(165f, GameObject.Find("prefab_School_ToiletDoor").transform.eulerAngles.y, 2);
 			g.Tap("prefab_School_ToiletDoor");
 			g.Play("wait 1");
-			Assert.Equal(0f, GameObject.Find("prefab_School_ToiletDoor").transform.eulerAngles.y, 2);
+			Assert.Equal(90f, GameObject.Find("prefab_School_ToiletDoor").transform.eulerAngles.y, 2);
 			Assert.Contains("windowGatagata", g.Tap("prefab_School_ToiletDoor_DNO"));
 		}
 	}
