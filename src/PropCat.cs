@@ -182,7 +182,10 @@ public class PropCat : MonoBehaviour {
 				switch (catTouchKeepStatus) {
 				case (int)CAT_STATUS.CAT_TURN_POINT_WAIT:
 				case (int)CAT_STATUS.CAT_STAY_TURN_180:
-					catSetAnimationPingClampForever(gameObject, (string)"CatTouchWaitTurn");
+					// Not kept, so catSetAnimationBefore brings back the turn's own animation after the wait.
+					gameObject.animation["CatTouchWaitTurn"].speed = 1f;
+					gameObject.animation.wrapMode = WrapMode.ClampForever;
+					gameObject.animation.CrossFade("CatTouchWaitTurn");
 					break;
 				default:
 					break;
