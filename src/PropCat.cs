@@ -160,7 +160,7 @@ public class PropCat : MonoBehaviour {
 			case (int)CAT_STATUS.CAT_TURN_POINT_WAIT:
 			case (int)CAT_STATUS.CAT_STAY_TURN_180:
 				++catTouchCount;
-				switch (UnityEngine.Random.Range(0, (int)3)) {
+				switch (UnityEngine.Random.Range(0, 3)) {
 				case 0:
 					catSound(scObj.catVoice1);
 					break;
@@ -355,7 +355,7 @@ public class PropCat : MonoBehaviour {
 					}
 				} else {
 					// decide the next point by random
-					idxP = UnityEngine.Random.Range((int)0, gcObj.turnPoint[toPointIndex].nextPointCount);
+					idxP = UnityEngine.Random.Range(0, gcObj.turnPoint[toPointIndex].nextPointCount);
 					idx = gcObj.turnPoint[toPointIndex].nextPointIndex[idxP];
 					if (idx == -1) {
 						fromPointIndex = toPointIndex;
@@ -627,9 +627,9 @@ public class PropCat : MonoBehaviour {
 		}
 		RV = searchPointIndex;
 		tmpF = (playerPosition - gcObj.turnPoint[searchPointIndex].positionTurnPoint).sqrMagnitude;
-		idx = gcObj.turnPoint[searchPointIndex].nextPointCount - (int)1;
+		idx = gcObj.turnPoint[searchPointIndex].nextPointCount - 1;
 		if (idx < 0) {
-			return (int)(-1);
+			return -1;
 		}
 		for (; idx >= 0; idx--) {
 			tmpF1 = (playerPosition - gcObj.turnPoint[gcObj.turnPoint[searchPointIndex].nextPointIndex[idx]].positionTurnPoint).sqrMagnitude;
@@ -656,9 +656,9 @@ public class PropCat : MonoBehaviour {
 		}
 		RV = searchPointIndex;
 		tmpF = (ghostPosition - gcObj.turnPoint[searchPointIndex].positionTurnPoint).sqrMagnitude;
-		idx = gcObj.turnPoint[searchPointIndex].nextPointCount - (int)1;
+		idx = gcObj.turnPoint[searchPointIndex].nextPointCount - 1;
 		if (idx < 0) {
-			return (int)(-1);
+			return -1;
 		}
 		for (; idx >= 0; idx--) {
 			tmpF1 = (ghostPosition - gcObj.turnPoint[gcObj.turnPoint[searchPointIndex].nextPointIndex[idx]].positionTurnPoint).sqrMagnitude;
