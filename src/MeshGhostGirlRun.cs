@@ -26,9 +26,9 @@ public class MeshGhostGirlRun : MonoBehaviour
     [SerializeField] Mesh meshGhostScal; //ゴーストＭＥＳＨ　
 
     /// <summary>
-    /// Holds the MeshFilter, not a renderer, and ghostMeshChange fetches it again before each swap.
+    /// ghostMeshChange fetches it again before each swap.
     /// </summary>
-    MeshFilter meshRenderer;
+    MeshFilter meshFilter;
 
     [SerializeField] float ghostColorAlphaMax = 0.3f;        //ゴーストのＲＧＢＡ（明度値最大値）
     [SerializeField] float ghostColorRGBMax = 1.0f;       //ゴーストのＲＧＢＡ（赤、青、緑、最大明度値）
@@ -46,8 +46,8 @@ public class MeshGhostGirlRun : MonoBehaviour
 
         animation["Ghost_Alpha_FadeIn_1sec"].speed = 1;
         animation["Ghost_Alpha_Catch"].speed = 1;
-        meshRenderer = GetComponent<MeshFilter>();
-        meshRenderer.mesh = this.meshGhostStand;
+        meshFilter = GetComponent<MeshFilter>();
+        meshFilter.mesh = this.meshGhostStand;
     }
 
     // Update is called once per frame
@@ -109,16 +109,16 @@ public class MeshGhostGirlRun : MonoBehaviour
             // other value keeps the current mesh.
             switch(kindMesh){
                 case 1:
-                    meshRenderer = GetComponent<MeshFilter>();
-                    this.meshRenderer.mesh = this.meshGhostStand;
+                    meshFilter = GetComponent<MeshFilter>();
+                    this.meshFilter.mesh = this.meshGhostStand;
                 break;
                 case 2:
-                    meshRenderer = GetComponent<MeshFilter>();
-                    this.meshRenderer.mesh = this.meshGhostSit;
+                    meshFilter = GetComponent<MeshFilter>();
+                    this.meshFilter.mesh = this.meshGhostSit;
                 break;
                 case 3:
-                    meshRenderer = GetComponent<MeshFilter>();
-                    this.meshRenderer.mesh = this.meshGhostScal;
+                    meshFilter = GetComponent<MeshFilter>();
+                    this.meshFilter.mesh = this.meshGhostScal;
                 break;
                 default:
                 break;
