@@ -108,9 +108,9 @@ public class GameController : MonoBehaviour
 		// from eventPoint and turnPoint. The arrays hold 100 and 200 entries, so more markers than
 		// that overflow them.
 		eventPointGameObjects = GameObject.FindGameObjectsWithTag("EventPointArrow");
-		foreach (GameObject objExd in eventPointGameObjects)
+		foreach (GameObject arrowObj in eventPointGameObjects)
 		{
-			MarkingArrow ma = objExd.GetComponent<MarkingArrow>();
+			MarkingArrow ma = arrowObj.GetComponent<MarkingArrow>();
 			eventPoint[eventPointCount].disabled = ma.disabled;
 			eventPoint[eventPointCount].done = false;
 			eventPoint[eventPointCount].revive = ma.revive;
@@ -130,15 +130,15 @@ public class GameController : MonoBehaviour
 			eventPoint[eventPointCount].relayEventName5 = ma.relayEventName5.Trim();
 			eventPoint[eventPointCount].notEventName1 = ma.notEventName1.Trim();
 			eventPoint[eventPointCount].notEventName2 = ma.notEventName2.Trim();
-			GameObject.Destroy(objExd);
+			GameObject.Destroy(arrowObj);
 			eventPointCount++;
 		}
 
 		turnPointCount = 0;
 		turnPointGameObjects = GameObject.FindGameObjectsWithTag("turnPointArrow");
-		foreach (GameObject objExd in turnPointGameObjects)
+		foreach (GameObject arrowObj in turnPointGameObjects)
 		{
-			MarkingArrowTurn ta = objExd.GetComponent<MarkingArrowTurn>();
+			MarkingArrowTurn ta = arrowObj.GetComponent<MarkingArrowTurn>();
 			turnPoint[turnPointCount].turnPointName = ta.turnPointName.Trim();
 			turnPoint[turnPointCount].positionTurnPoint = ta.transform.position;
 			turnPoint[turnPointCount].angleTurnPoint = ta.transform.eulerAngles;
@@ -164,7 +164,7 @@ public class GameController : MonoBehaviour
 			turnPoint[turnPointCount].ghostRunSpeed = ta.ghostRunSpeed;
 			turnPoint[turnPointCount].ghostKindMesh = ta.ghostKindMesh;
 			turnPoint[turnPointCount].ghostScale = ta.ghostScale;
-			GameObject.Destroy(objExd);
+			GameObject.Destroy(arrowObj);
 			turnPointCount++;
 		}
 		// Next, prev and neighbour names are resolved to indexes in a second pass. A name may
@@ -196,9 +196,9 @@ public class GameController : MonoBehaviour
 		itemInfoObj.eraseItemInfo();
 		itemGameObjects = GameObject.FindGameObjectsWithTag("itemArrow");
         string prefabName = String.Empty;
-		foreach (GameObject objExd in itemGameObjects)
+		foreach (GameObject arrowObj in itemGameObjects)
 		{
-			MarkingArrowItem ia = objExd.GetComponent<MarkingArrowItem>();
+			MarkingArrowItem ia = arrowObj.GetComponent<MarkingArrowItem>();
 			if (ia.indispensable == true)
 			{
 				switch (lookingItemIdx)
@@ -220,7 +220,7 @@ public class GameController : MonoBehaviour
 				{
 					// lookingItemCount counts every copy of the wanted item placed, so collecting
 					// all of them is what opens the final door.
-					Instantiate(Resources.Load(prefabName), objExd.transform.position, objExd.transform.rotation);
+					Instantiate(Resources.Load(prefabName), arrowObj.transform.position, arrowObj.transform.rotation);
 					lookingItemCount++;
 				}
 			}
@@ -257,10 +257,10 @@ public class GameController : MonoBehaviour
 				}
 				if (prefabName != String.Empty)
 				{
-					Instantiate(Resources.Load(prefabName), objExd.transform.position, objExd.transform.rotation);
+					Instantiate(Resources.Load(prefabName), arrowObj.transform.position, arrowObj.transform.rotation);
 				}
 			}
-			GameObject.Destroy(objExd);
+			GameObject.Destroy(arrowObj);
 		}
 		RenderSettings.ambientLight = new Color32(34, 34, 34, 0x01);
 		scrfadeObj.screenFadeIn ();
