@@ -1090,9 +1090,7 @@ public class GameController : MonoBehaviour
 	
 	private void footEventReEnterSouko()
 	{
-		int rndEndt;
-		rndEndt = UnityEngine.Random.Range (0, 2);
-		switch (rndEndt) {
+		switch (UnityEngine.Random.Range (0, 2)) {
 		case 1:
 			ghostObj.ghostAppearPointName = "ghost_5thmeet_2";
 			ghostObj.ghostStatus = -1;
