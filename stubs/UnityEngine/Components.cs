@@ -32,7 +32,7 @@ namespace UnityEngine
 				return s;
 			}
 		}
-		public bool Play(string name) { states.TryAdd(name, new AnimationState()); playing = name; return true; }
+		public bool Play(string name) { playing = name; return true; }
 		public void CrossFade(string name) { Play(name); }
 		public void Stop()
 		{
